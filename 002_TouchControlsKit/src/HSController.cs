@@ -1,0 +1,5 @@
+using UnityEngine.UI;
+using UnityEngine;
+
+public class HSController : MonoBehaviour {
+}

@@ -1,0 +1,61 @@
+using UnityEngine;
+
+public class ShieldPowerupScript : MonoBehaviour {
+    public float countDownSeconds = 10.0f;
+    public float flickerAtSeconds = 7.5f;
+
+    private float startTime;
+    private float restSeconds;
+    private float restSecondsFlicker;
+    private int roundedRestSeconds;
+
+    void Awake()
+    {
+        startTime = Time.time;
+    }
+
+    void OnGUI()
+    {
+        float t = Time.time - startTime;
+        restSeconds = countDownSeconds - t;
+        restSecondsFlicker = flickerAtSeconds - t;
+
+        if (restSeconds < 0.0f)
+        {
+            Die();
+        }
+
+        if (restSecondsFlicker < 0.0f)
+        {
+            if (Mathf.RoundToInt(Time.time * 10.0f) - Mathf.FloorToInt(Time.time * 10.0f) == 0)
+            {
+                HideModel(true);
+            }
+            else
+            {
+                HideModel(false);
+            }
+        }
+    }
+
+    void Update()
+    {
+
+            transform.Rotate(0, 0, 1);
+        
+    }
+
+    void HideModel(bool bHidden)
+    {
+        Renderer[] rends = GetComponentsInChildren<Renderer>();
+        foreach (Renderer r in rends)
+        {
+            r.enabled = !bHidden;
+        }
+    }
+
+    void Die()
+    {
+        Destroy(gameObject);
+    }
+}

@@ -1,0 +1,324 @@
+using UnityEngine;
+
+public class ShipScriptTilt : WrappingObjectScript {
+
+	public UnityEngine.Object Shot;
+	public UnityEngine.Object Laser;
+	public UnityEngine.Object Shield;
+	public UnityEngine.GameObject Explosion;
+	public float invulnerableTime;
+	public ParticleSystem Thruster;
+
+	static public ShipScriptTilt Instance = null;
+
+	private const float fireInterval = 0.3f;
+
+	public float MaxVelocity = 50.0f;
+
+	public float ThrustPower = 50;
+	public float Force = 30;
+	public float TurnSpeed = 2;
+	private Vector3 dir = Vector3.zero;
+	private bool regularShots = true;
+
+	private Rigidbody rigidBody;
+
+	private float nextShotTime;
+	private GameObject go;
+	private float invulnerableUntil;
+	public float lifeTime = 1.0f;
+	private float differenceInTime;
+	private bool lasersEnabled = false;
+	private bool multiShotEnabled = false;
+	private bool laserTimerStarted = false;
+	private bool multiShotTimerStarted = false;
+	private bool shieldEnabled = false;
+	private bool shieldTimerStarted = false;
+	private float moveX;
+	private float moveY;
+	private float sqrMaxVelocity;
+	private Vector2 lookAngle = Vector2.zero;
+	private float desiredAngle;
+	private float startTime;
+	private float restSeconds;
+	private float restSecondsFlicker;
+	private int roundedRestSeconds;
+	private float endOfLife;
+
+	public static bool Enabled = false;
+
+	private GameLogicScript gLS;
+
+	void Awake()
+	{
+		gLS = GameObject.Find("WorldLogic").GetComponent<GameLogicScript>();
+		rigidBody = GetComponent<Rigidbody>();
+		SetMaxVelocity(MaxVelocity);
+	}
+
+	public void Start () {
+		nextShotTime = Time.time;
+		invulnerableUntil = invulnerableTime + Time.time;
+		go = GameObject.FindGameObjectWithTag ("Player");
+		go.GetComponent<Collider>().isTrigger = true;
+	}
+
+	public void FireButtonHit ()
+	{
+		if (regularShots) {
+			if (!multiShotEnabled && Time.time > nextShotTime) {
+				nextShotTime = Time.time + fireInterval;
+				if (go) {
+					Vector3 gunOffset = new Vector3 (-0.05f, 0, 0);
+					gunOffset = go.transform.TransformPoint (gunOffset);
+					GameObject s = Instantiate (Shot, gunOffset, go.transform.rotation) as GameObject;
+					Physics.IgnoreCollision (s.GetComponent<Collider> (), go.GetComponent<Collider> ());
+				}
+			}
+			if (multiShotEnabled && Time.time > nextShotTime) {
+				nextShotTime = Time.time + fireInterval+0.06f;
+				if (go) {
+					Vector3 gunOffset = new Vector3 (-0.05f, 0, 0);
+					Vector3 gunOffset2 = new Vector3 (-0.3f, 0, 0);
+					Vector3 gunOffset3 = new Vector3 (fireInterval, 0, 0);
+					gunOffset = go.transform.TransformPoint (gunOffset);
+					gunOffset2 = go.transform.TransformPoint (gunOffset2);
+					gunOffset3 = go.transform.TransformPoint (gunOffset3);
+					GameObject s = Instantiate (Shot, gunOffset, go.transform.rotation) as GameObject;
+					GameObject s2 = Instantiate (Shot, gunOffset2, go.transform.rotation) as GameObject;
+					GameObject s3 = Instantiate (Shot, gunOffset3, go.transform.rotation) as GameObject;
+
+					Physics.IgnoreCollision (s.GetComponent<Collider> (), go.GetComponent<Collider> ());
+					Physics.IgnoreCollision (s2.GetComponent<Collider> (), go.GetComponent<Collider> ());
+					Physics.IgnoreCollision (s3.GetComponent<Collider> (), go.GetComponent<Collider> ());
+					Physics.IgnoreCollision (s.GetComponent<Collider> (), s2.GetComponent<Collider> ());
+					Physics.IgnoreCollision (s.GetComponent<Collider> (), s3.GetComponent<Collider> ());
+					Physics.IgnoreCollision (s2.GetComponent<Collider> (), s3.GetComponent<Collider> ());
+					s2.transform.Rotate (0, 0, -10);
+					s3.transform.Rotate (0, 0, 10);
+				}
+			}
+		}
+		if (lasersEnabled) {
+			if (!multiShotEnabled && Time.time > nextShotTime) {
+				nextShotTime = Time.time + fireInterval;
+				if (go) {
+					Vector3 gunOffset = new Vector3 (-0.05f, 0, 0);
+					gunOffset = go.transform.TransformPoint (gunOffset);
+					GameObject s = Instantiate (Laser, gunOffset, go.transform.rotation) as GameObject;
+					Physics.IgnoreCollision (s.GetComponent<Collider> (), go.GetComponent<Collider> ());
+				}
+			}
+			if (multiShotEnabled && Time.time > nextShotTime) {
+				nextShotTime = Time.time + fireInterval + 0.225f;
+				if (go) {
+					Vector3 gunOffset = new Vector3 (-0.05f, 0, 0);
+					Vector3 gunOffset2 = new Vector3 (-0.3f, 0, 0);
+					Vector3 gunOffset3 = new Vector3 (fireInterval, 0, 0);
+					gunOffset = go.transform.TransformPoint (gunOffset);
+					gunOffset2 = go.transform.TransformPoint (gunOffset2);
+					gunOffset3 = go.transform.TransformPoint (gunOffset3);
+					GameObject s = Instantiate (Laser, gunOffset, go.transform.rotation) as GameObject;
+					GameObject s2 = Instantiate (Laser, gunOffset2, go.transform.rotation) as GameObject;
+					GameObject s3 = Instantiate (Laser, gunOffset3, go.transform.rotation) as GameObject;
+
+					Physics.IgnoreCollision (s.GetComponent<Collider> (), go.GetComponent<Collider> ());
+					Physics.IgnoreCollision (s2.GetComponent<Collider> (), go.GetComponent<Collider> ());
+					Physics.IgnoreCollision (s3.GetComponent<Collider> (), go.GetComponent<Collider> ());
+					Physics.IgnoreCollision (s.GetComponent<Collider> (), s2.GetComponent<Collider> ());
+					Physics.IgnoreCollision (s.GetComponent<Collider> (), s3.GetComponent<Collider> ());
+					Physics.IgnoreCollision (s2.GetComponent<Collider> (), s3.GetComponent<Collider> ());
+					s2.transform.Rotate (0, 0, -10);
+					s3.transform.Rotate (0, 0, 10);
+				}
+			}
+		}
+	}
+
+	void Update () {
+		if (Enabled) {
+			UpdateBounds ();
+			lookAngle.x = rigidBody.velocity.x;
+			lookAngle.y = rigidBody.velocity.y;
+			var angle = Mathf.Atan2 (lookAngle.y, lookAngle.x);
+			var degree = angle * 180 / Mathf.PI;
+			if (degree < 0) {
+				degree += 360;
+			}
+			desiredAngle = degree;
+
+			if (lasersEnabled) {
+				regularShots = false;
+				LaserCountdown ();
+			}
+			if (multiShotEnabled) {
+				MultiShotCountdown ();
+			}
+			if (shieldEnabled) {
+				ShieldCountdown ();
+			}
+		}
+	}
+
+	void HideModel (bool bHidden)
+	{
+		// Hide renderers so we don't show the model
+		Renderer[] rendererHandles = GetComponentsInChildren<Renderer>();
+		foreach (Renderer rendererHandle in rendererHandles)
+		{
+			rendererHandle.enabled = !bHidden;
+		}
+	}
+
+	// All the physics stuff goes here.
+	void FixedUpdate()
+	{
+		if (Enabled) {
+			// Add a clamp to the velocity
+			// (nice to make sure the game doesn't accelerate too much)
+			var velocity = rigidBody.velocity;
+			if (velocity.sqrMagnitude > sqrMaxVelocity) {
+				rigidBody.velocity = velocity.normalized * MaxVelocity;
+			}
+			if (Input.acceleration.y > 0.1 || Input.acceleration.y < 0.1) {
+				moveX = Input.acceleration.y;
+			}
+			if (Input.acceleration.x > 0.1 || Input.acceleration.x < 0.1) { 
+				moveY = Input.acceleration.x;
+			}
+			dir.x = moveY;
+			dir.y = moveX;
+			if (rigidBody.velocity.x > 0.2f || rigidBody.velocity.y > 0.2f || rigidBody.velocity.x < -0.2f || rigidBody.velocity.y < -0.2f) {
+				if (!Thruster.isPlaying) {
+					Thruster.Play (true);
+				}
+			} else {
+				if (Thruster.isPlaying) {
+					Thruster.Stop (true);
+				}
+			}
+			if (dir.x > 0.1 || dir.y > 0.1 || dir.x < -0.1 || dir.y < -0.1) {
+				GetComponent<Rigidbody> ().AddForce (dir * Force);
+			}
+			if (dir != Vector3.zero) {
+				transform.eulerAngles = new Vector3(0,0,desiredAngle-90);
+			}
+
+			if (Time.time > invulnerableUntil) {
+				go.GetComponent<Collider> ().isTrigger = false;
+				HideModel (false);
+			} else if ((Mathf.RoundToInt ((Time.time) * 10) - Mathf.FloorToInt ((Time.time) * 10)) == 0) {
+				HideModel (true);
+			} else {
+				HideModel (false);
+			}
+			if (shieldEnabled) {
+				Vector3 gunOffset = new Vector3 (-0.05f, -0.06f, 0);
+				gunOffset = go.transform.TransformPoint (gunOffset);
+				if (GameObject.FindGameObjectWithTag ("Shield") != null) {
+					return;
+				}
+				GameObject s = Instantiate (Shield, gunOffset, go.transform.rotation) as GameObject;
+				Physics.IgnoreCollision (s.GetComponent<Collider> (), go.GetComponent<Collider> ());
+				Physics.IgnoreLayerCollision (9, 10);
+				s.transform.parent = go.transform;
+			} else {
+				if (GameObject.FindGameObjectWithTag ("Shield") != null) {
+					GameObject shieldGO = GameObject.FindGameObjectWithTag ("Shield");
+					Destroy (shieldGO);
+				}
+			}
+		}
+	}
+
+	void OnCollisionEnter ()
+	{
+		if (Enabled) {
+			Handheld.Vibrate ();
+			if (shieldEnabled) {
+				GameObject shieldGO = GameObject.FindGameObjectWithTag ("Shield");
+				Destroy (shieldGO);
+				shieldEnabled = false;
+			} else {
+				Instantiate (Explosion, transform.position, transform.rotation);
+				KillPlayer ();
+			}
+		}
+	}
+
+	void KillPlayer() {
+		gLS.KillPlayer ();
+	}
+
+	void SetMaxVelocity(float maxVelocity) {
+		MaxVelocity = maxVelocity;
+		sqrMaxVelocity = maxVelocity * maxVelocity;
+	}
+
+	void OnTriggerEnter (Collider other)
+	{
+		if (Enabled) {
+			if (other.gameObject.tag == "ExtraLife") {
+				GameObject worldLogic = GameObject.Find ("WorldLogic");
+				GameLogicScript gLS = worldLogic.GetComponent<GameLogicScript> ();
+				gLS.AddExtraLife ();
+				Destroy (other.gameObject);
+			}
+			if (other.gameObject.tag == "LaserPowerup") {
+				lasersEnabled = true;
+				Destroy (other.gameObject);
+			}
+			if (other.gameObject.tag == "MultiShotPowerup") {
+				multiShotEnabled = true;
+				Destroy (other.gameObject);
+			}
+			if (other.gameObject.tag == "ShieldPowerup") {
+				shieldEnabled = true;
+				Destroy (other.gameObject);
+			}
+		}
+	}
+
+	void MultiShotCountdown() {
+		if (multiShotTimerStarted == false) {
+			startTime = 0;
+			multiShotTimerStarted = true;
+			startTime = Time.time;
+		}
+
+		differenceInTime = Time.time - startTime;
+		if (differenceInTime > lifeTime * 10) {
+			multiShotEnabled = false;
+			multiShotTimerStarted = false;
+		}
+	}
+
+	void LaserCountdown() {
+		if (laserTimerStarted == false) {
+			startTime = 0;
+			laserTimerStarted = true;
+			startTime = Time.time;
+		}
+
+		differenceInTime = Time.time - startTime;
+		if (differenceInTime > lifeTime * 10) {
+			lasersEnabled = false;
+			regularShots = true;
+			laserTimerStarted = false;
+		}
+	}
+
+	void ShieldCountdown() {
+		if (shieldTimerStarted == false) {
+			startTime = 0;
+			shieldTimerStarted = true;
+			startTime = Time.time;
+		}
+
+		differenceInTime = Time.time - startTime;
+		if (differenceInTime > lifeTime * 30) {
+			shieldEnabled = false;
+			shieldTimerStarted = false;
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class TestText : MonoBehaviour
+{
+
+		Vector3 touchPos;
+
+		// Use this for initialization
+		void Start ()
+		{
+		
+		}
+	
+		// Update is called once per frame
+		void Update ()
+		{
+				GameObject myTwoButton = GameObject.FindGameObjectWithTag ("Play Button");
+
+				// Needs at least one touch; GetTouch(0) throws when there is none.
+				touchPos = Camera.main.ScreenToWorldPoint (new Vector3 (Input.GetTouch (0).position.x, Input.GetTouch (0).position.y, 0));
+
+
+
+				// Touch offset from the play button in world units, z forced to 0.
+				GetComponent<GUIText> ().text = new Vector3 (touchPos.x - myTwoButton.transform.position.x, touchPos.y - myTwoButton.transform.position.y, 0) + "";
+
+		}
+}
