@@ -7,6 +7,12 @@ using Boo.Lang;
 [Serializable]
 public partial class SplashScreen : MonoBehaviour
 {
+	public GameObject splashPlane;
+
+	private bool fadeIn;
+
+	private bool fadeOut;
+
 	public SplashScreen()
 	{
 	}

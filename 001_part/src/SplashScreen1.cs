@@ -7,6 +7,12 @@ using Boo.Lang;
 [Serializable]
 public partial class SplashScreen1 : MonoBehaviour
 {
+	public GameObject splashPlane;
+
+	private bool fadeIn;
+
+	private bool fadeOut;
+
 	public SplashScreen1()
 	{
 	}
