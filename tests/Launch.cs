@@ -37,4 +37,27 @@ public static class Launch {
 		PlayerPrefs.FilePath = prefs ?? Path.Combine (Path.GetTempPath (), Guid.NewGuid ().ToString ("N") + ".prefs");
 		return PlayerPrefs.FilePath;
 	}
+
+	// Opens a scene as the host does, on the given PlayerPrefs (fresh ones by default).
+	public static string Open (object scene, string prefs = null) {
+		prefs = Fresh (prefs);
+		Scenes.Register ();
+		Engine.LoadScene (scene);
+		return prefs;
+	}
+
+	// Types the player's commands into the host and gives back what it printed.
+	public static string Type (params string[] lines) {
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter ();
+		Console.SetOut (output);
+		try {
+			foreach (string line in lines) {
+				Player.Run (line);
+			}
+		} finally {
+			Console.SetOut (console);
+		}
+		return output.ToString ();
+	}
 }

@@ -30,6 +30,7 @@ namespace UnityEngine {
 		static Dictionary<string, Action> builders = new Dictionary<string, Action> ();
 		static Dictionary<int, string> buildIndexes = new Dictionary<int, string> ();
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo> ();
+		static HashSet<string> reported = new HashSet<string> ();
 		static object pendingLoad;
 
 		class Routine {
@@ -239,11 +240,18 @@ namespace UnityEngine {
 			try {
 				return m.Invoke (b, m.GetParameters ().Length == 0 ? null : new object[] { args.Length > 0 ? args [0] : null });
 			} catch (TargetInvocationException e) {
-				Exception inner = e.InnerException;
-				Console.WriteLine (inner.GetType ().Name + ": " + inner.Message + " (in " + b.GetType ().Name + "." + name + ")");
+				Report (e.InnerException, b.GetType ().Name + "." + name);
 				return null;
 			} catch (ArgumentException) {
 				return null;
+			}
+		}
+
+		// A script's exception is logged; the same one again, as from an Update, only once.
+		static void Report (Exception e, string where) {
+			string line = e.GetType ().Name + ": " + e.Message + " (in " + where + ")";
+			if (reported.Add (line)) {
+				Console.WriteLine (line);
 			}
 		}
 
@@ -291,7 +299,7 @@ namespace UnityEngine {
 					return false;
 				}
 			} catch (Exception e) {
-				Console.WriteLine (e.GetType ().Name + ": " + e.Message + " (in a coroutine of " + r.owner.GetType ().Name + ")");
+				Report (e, "a coroutine of " + r.owner.GetType ().Name);
 				return false;
 			}
 			r.frame = frame;
