@@ -46,6 +46,16 @@ public static class Launch {
 		return prefs;
 	}
 
+	// The game scene's main menu, then (with play) the first wave with the ship in it.
+	public static GameLogicScript Game (bool play = false, string prefs = null) {
+		Open ("ReleaseSceneNew", prefs);
+		Type ("frames 2");
+		if (play) {
+			Type ("click PlayButton", "frames 2");
+		}
+		return GameObject.Find ("WorldLogic").GetComponent<GameLogicScript> ();
+	}
+
 	// Types the player's commands into the host and gives back what it printed.
 	public static string Type (params string[] lines) {
 		TextWriter console = Console.Out;

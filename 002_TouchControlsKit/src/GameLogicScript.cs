@@ -1023,7 +1023,7 @@ public class GameLogicScript : MonoBehaviour
 			PauseControlScript ourPauseScript = gameObject.GetComponent<PauseControlScript>();
 			ourPauseScript.Pause();
 			BlackCornerControl.ShowCorners();
-			BlackCornerControl.ReadyFade = true;
+			ReadyToFadeWall = true;
 		}
 	}
 

@@ -23,6 +23,7 @@ public class SettingsManager : MonoBehaviour {
 
     void OnApplicationPause()
     {
+        UpdateCurrentSettings();
         UpdateSavedSettings();
     }
 
