@@ -46,6 +46,48 @@ public static class Launch {
 		return prefs;
 	}
 
+	// PlayerPrefs of a new file, holding the given keys and values.
+	public static string Prefs (params object[] pairs) {
+		string prefs = Fresh ();
+		for (int i = 0; i < pairs.Length; i += 2) {
+			PlayerPrefs.SetInt ((string)pairs [i], (int)pairs [i + 1]);
+		}
+		return prefs;
+	}
+
+	// A returning English player who chose to sign in: the sign-in scene signs in by itself and
+	// opens the game 3 s later, with the Play Games handler kept from the sign-in scene.
+	public static GameLogicScript SignedIn (bool play = false) {
+		Open ("GooglePlayLoginScene", Prefs ("Language", 1, "dataEntered", 1, "LogIntoPlay", 1));
+		Type ("frames 200");
+		GameLogicScript game = GameObject.Find ("WorldLogic").GetComponent<GameLogicScript> ();
+		if (play) {
+			Type ("click PlayButton", "frames 2");
+		}
+		return game;
+	}
+
+	// Parks every asteroid of the wave out of the view, still, so that a test places its own.
+	public static void Clear () {
+		foreach (GameObject rock in GameObject.FindGameObjectsWithTag ("Asteroid")) {
+			rock.GetComponent<Rigidbody> ().Sleep ();
+			rock.GetComponent<WrappingObjectScript> ().enabled = false;
+			rock.transform.position = new Vector3 (40, 40, 0);
+		}
+	}
+
+	public static GameObject Place (UnityEngine.Object prefab, float x, float y) {
+		return (GameObject)UnityEngine.Object.Instantiate (prefab, new Vector3 (x, y, 0), Quaternion.identity);
+	}
+
+	public static int Count (string tag) {
+		return GameObject.FindGameObjectsWithTag (tag).Length;
+	}
+
+	public static int Named (string name) {
+		return Engine.AllObjects ().FindAll (g => g.name == name).Count;
+	}
+
 	// The game scene's main menu, then (with play) the first wave with the ship in it.
 	public static GameLogicScript Game (bool play = false, string prefs = null) {
 		Open ("ReleaseSceneNew", prefs);
