@@ -3,7 +3,7 @@ using Xunit;
 
 public class WrappingTests {
 	[Fact]
-	public void AnObjectPastTheRightEdgeComesBackAtTheLeft () {
+	public void AnObjectPastAnEdgeComesBackInAtTheOppositeOne () {
 		Launch.Fresh ();
 		GameObject cam = new GameObject ("Main Camera");
 		cam.tag = "MainCamera";
@@ -12,12 +12,17 @@ public class WrappingTests {
 		GameObject rock = new GameObject ("Rock");
 		rock.AddComponent<Collider> ();
 		WrappingObjectScript wrap = rock.AddComponent<WrappingObjectScript> ();
-		float left = Camera.main.ViewportToWorldPoint (Vector3.zero).x;
+		Vector3 corner = Camera.main.ViewportToWorldPoint (new Vector3 (1, 1));
 
-		rock.transform.position = new Vector3 (-left + 1, 2, 0);
-		wrap.UpdateBounds ();
-
-		Assert.InRange (rock.transform.position.x, left - 0.5f, left);
-		Assert.Equal (2, rock.transform.position.y);
+		foreach ((Vector3 from, Vector3 to) in new[] {
+			(new Vector3 (corner.x + 1, 2), new Vector3 (-corner.x - 0.45f, 2)),
+			(new Vector3 (-corner.x - 1, 2), new Vector3 (corner.x + 0.45f, 2)),
+			(new Vector3 (3, corner.y + 1), new Vector3 (3, -corner.y - 0.45f)),
+			(new Vector3 (3, -corner.y - 1), new Vector3 (3, corner.y + 0.45f)),
+			(new Vector3 (corner.x, -corner.y), new Vector3 (corner.x, -corner.y)) }) {
+			rock.transform.position = from;
+			wrap.UpdateBounds ();
+			Assert.True ((rock.transform.position - to).sqrMagnitude < 1e-6f, from + " went to " + rock.transform.position);
+		}
 	}
 }
