@@ -100,16 +100,27 @@ public static class Launch {
 
 	// Types the player's commands into the host and gives back what it printed.
 	public static string Type (params string[] lines) {
+		return Output (() => {
+			foreach (string line in lines) {
+				Player.Run (line);
+			}
+		});
+	}
+
+	// What the app printed while it did this.
+	public static string Output (Action act) {
 		TextWriter console = Console.Out;
 		StringWriter output = new StringWriter ();
 		Console.SetOut (output);
 		try {
-			foreach (string line in lines) {
-				Player.Run (line);
-			}
+			act ();
 		} finally {
 			Console.SetOut (console);
 		}
 		return output.ToString ();
+	}
+
+	public static int Times (string seen, string what) {
+		return seen.Split (what).Length - 1;
 	}
 }
