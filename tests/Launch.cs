@@ -76,6 +76,14 @@ public static class Launch {
 		}
 	}
 
+	// Every kind of powerup in play, out of the view, so that no asteroid drops one for 10 s.
+	public static void NoDrops (GameLogicScript game) {
+		AsteroidSmallScript small = game.LargeAsteroid.GetComponent<AsteroidLargeScript> ().SmallAsteroid.GetComponent<AsteroidSmallScript> ();
+		foreach (GameObject kind in new[] { small.ExtraLife, small.LaserPowerup, small.MultiShotPowerup, small.ShieldPowerup }) {
+			Place (kind, -40, -40);
+		}
+	}
+
 	public static GameObject Place (UnityEngine.Object prefab, float x, float y) {
 		return (GameObject)UnityEngine.Object.Instantiate (prefab, new Vector3 (x, y, 0), Quaternion.identity);
 	}

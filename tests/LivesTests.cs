@@ -5,6 +5,7 @@ using Xunit;
 public class LivesTests {
 	static void Crash (GameLogicScript game) {
 		Launch.Clear ();
+		Launch.NoDrops (game);
 		Vector3 at = game.GetShipScript ().transform.position;
 		Launch.Place (game.LargeAsteroid.GetComponent<AsteroidLargeScript> ().SmallAsteroid, at.x, at.y);
 		Launch.Type ("frames 2");

@@ -42,7 +42,7 @@ public class PauseAndResumeTests {
 		Assert.Contains ("ResumeButton", seen);
 		Assert.DoesNotContain ("Joystick", seen);
 		ship.velocity = new Vector3 (0, 9, 0);
-		game.PauseButtonHit ();
+		game.GetComponent<PauseControlScript> ().Pause ();
 		Object.Destroy (b.gameObject);
 		Launch.Type ("frames 1");
 

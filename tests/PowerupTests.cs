@@ -83,6 +83,7 @@ public class PowerupTests {
 		Launch.Type ("frames 200");
 		Assert.Equal (1, Launch.Count ("Shield"));
 
+		Launch.NoDrops (game);
 		Launch.Place (small, 0, 0);
 		Launch.Type ("frames 2");
 		Assert.True (ship.Alive);

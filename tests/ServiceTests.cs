@@ -20,8 +20,9 @@ public class AdTests {
 		for (int round = 0; round < 5; round++) {
 			GameLogicScript.numberOfLives = 0;
 			game.KillPlayer ();
-			rounds [round] = Launch.Type ("frames 400", "click PlayButton", "frames 1400");
+			rounds [round] = Launch.Type ("frames 400", "click PlayButton", "frames 2");
 			Launch.Clear ();
+			rounds [round] += Launch.Type ("frames 1398");
 		}
 		Assert.Equal (new[] { 0, 0, 1, 0, 1 }, System.Array.ConvertAll (rounds, r => Launch.Times (r, "interstitial shown")));
 		Assert.Equal (new[] { 0, 0, 1, 0, 1 }, System.Array.ConvertAll (rounds, r => Launch.Times (r, "HandleInterstitialLoaded")));

@@ -26,10 +26,17 @@ public class WaveTests {
 		foreach (GameObject rock in GameObject.FindGameObjectsWithTag ("Asteroid")) {
 			Object.Destroy (rock);
 		}
+		Launch.Place (game.HugeAsteroid, 40, 40);
+		Launch.Type ("frames 1");
+		Launch.Clear ();
+		Launch.Type ("frames 2");
+		Assert.Equal (3, PauseControlScript.NumberOfAsteroids);
+		Object.Destroy (GameObject.FindGameObjectWithTag ("Asteroid"));
 		Launch.Place (game.LargeAsteroid, 40, 40);
 		Launch.Type ("frames 1");
 		Launch.Clear ();
 		Launch.Type ("frames 2");
+		Assert.Equal (2, PauseControlScript.NumberOfAsteroids);
 		Assert.DoesNotContain ("WarningImage", Launch.Type ("show"));
 
 		Object.Destroy (GameObject.FindGameObjectWithTag ("Asteroid"));
