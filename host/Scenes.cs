@@ -123,20 +123,13 @@ public static class Scenes {
 		AudioSource music = Add<AudioSource> (world);
 		music.playOnAwake = false;
 		music.volume = 0;
-		music.clip = new AudioClip ();
 		GameLogicScript game = Add<GameLogicScript> (world);
 		Add<ButtonScript> (world);
-		PauseControlScript pause = Add<PauseControlScript> (world);
-		pause.mainCam = cam;
+		Add<PauseControlScript> (world);
 		Add<SettingsManager> (world);
 		game.respawnTime = 2;
 		game.gameOverTime = 5;
 		game.GameOver = new AudioClip ();
-		game.LifeIcon = new Texture2D ();
-		game.MusicOn = new Material ("MusicOn");
-		game.MusicOff = new Material ("MusicOff");
-		game.SFXOn = new Material ("SFXOn");
-		game.SFXOff = new Material ("SFXOff");
 		Prefabs (world);
 
 		Button ("PlayButton", "Play Button", game.PlayButtonHit);
@@ -145,9 +138,9 @@ public static class Scenes {
 		Button ("HelpButton", "Help Button", game.HelpButtonHit);
 		Button ("HighScoresButton", "High Scores Button", game.HighScoresButtonHit);
 		Button ("QuitButton", "Quit Button", game.QuitButtonHit);
-		GameObject pauseButton = Button ("PauseButton", "Pause Button", game.PauseButtonHit);
+		Button ("PauseButton", "Pause Button", game.PauseButtonHit);
 		Button ("ResumeButton", "Resume Button", game.ResumeButtonHit);
-		GameObject fire = Button ("FireButton", "Fire Button", null, game.FireButtonHit, game.FireButtonReleased);
+		Button ("FireButton", "Fire Button", null, game.FireButtonHit, game.FireButtonReleased);
 		// The setup screen shows the one of each pair that matches the setting.
 		Button ("MusicOnButton", "Music Button On", game.MusicButtonHit).GetComponent<Image> ().enabled = false;
 		Button ("MusicOffButton", "Music Button Off", game.MusicButtonHit).GetComponent<Image> ().enabled = false;
@@ -195,8 +188,6 @@ public static class Scenes {
 		wall.material.color = new Color (0, 0, 0, 1);
 		Add<BlackCornerControl> (Make ("BlackCorners"));
 		ButtonAdjustScript adjust = Add<ButtonAdjustScript> (Make ("ButtonAdjust"));
-		adjust.FireButton = fire;
-		adjust.PauseButton = pauseButton;
 		adjust.Warning = warning;
 		Renderer space = Plane ("SpacePlane");
 		Add<ScrollingSpace> (space.gameObject).SpacePlane = space.gameObject;

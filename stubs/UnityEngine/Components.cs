@@ -96,10 +96,8 @@ namespace UnityEngine {
 
 	public class Collision {
 		public GameObject gameObject;
-		public Collider collider;
 
 		internal Collision (Collider other) {
-			collider = other;
 			gameObject = other.gameObject;
 		}
 	}
@@ -121,7 +119,6 @@ namespace UnityEngine {
 	}
 
 	public class AudioSource : Behaviour {
-		public AudioClip clip;
 		public float volume = 1;
 		public bool playOnAwake = true;
 		bool playing;

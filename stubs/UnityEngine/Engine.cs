@@ -130,10 +130,7 @@ namespace UnityEngine {
 		}
 
 		internal static Object Clone (Object original, Vector3? position, Quaternion rotation) {
-			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-			if (source == null) {
-				return original.Copy ();
-			}
+			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object> ();
 			GameObject copy = CopyTree (source, null, map);
 			copy.name = source.name + "(Clone)";

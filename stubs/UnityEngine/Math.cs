@@ -17,10 +17,6 @@ namespace UnityEngine {
 			get { return new Vector2 (0, 0); }
 		}
 
-		public float sqrMagnitude {
-			get { return x * x + y * y; }
-		}
-
 		public static implicit operator Vector3 (Vector2 v) {
 			return new Vector3 (v.x, v.y, 0);
 		}

@@ -184,10 +184,6 @@ namespace UnityEngine {
 			get { return gameObject.transform; }
 		}
 
-		public string tag {
-			get { return gameObject.tag; }
-		}
-
 		public T GetComponent<T> () {
 			return gameObject.GetComponent<T> ();
 		}
