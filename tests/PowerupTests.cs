@@ -74,6 +74,19 @@ public class PowerupTests {
 	}
 
 	[Fact]
+	public void EachPowerKeepsItsOwnTimeWhenAnotherIsPickedLater () {
+		GameLogicScript game = Launch.Game (play: true);
+		Launch.Clear ();
+		Launch.Place (Drops (game).LaserPowerup, 0, 0);
+		Launch.Type ("frames 300");
+		Launch.Place (Drops (game).MultiShotPowerup, 0, 0);
+		Launch.Type ("frames 315", "press FireButton", "frames 2");
+
+		Assert.Equal (0, Launch.Named ("Laser(Clone)"));
+		Assert.Equal (3, Launch.Named ("Shot(Clone)"));
+	}
+
+	[Fact]
 	public void TheShieldTakesOneHitAndLastsThirtySeconds () {
 		GameLogicScript game = Launch.Game (play: true);
 		Launch.Clear ();
