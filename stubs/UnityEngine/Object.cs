@@ -116,8 +116,9 @@ namespace UnityEngine {
 		}
 
 		public void SetActive (bool value) {
+			bool was = activeSelf;
 			activeSelf = value;
-			if (value && inScene && !Engine.building) {
+			if (value && !was && inScene && !Engine.building) {
 				Engine.Wake (Engine.Tree (this));
 			}
 		}
