@@ -23,33 +23,20 @@ public class WaveTests {
 	public void TheWarningShowsWhenOneSmallAsteroidsWorthIsLeft () {
 		GameLogicScript game = Launch.Game (play: true);
 		GameObject small = game.LargeAsteroid.GetComponent<AsteroidLargeScript> ().SmallAsteroid;
-		foreach (GameObject rock in GameObject.FindGameObjectsWithTag ("Asteroid")) {
-			Object.Destroy (rock);
+		foreach ((GameObject[] left, int weight, bool warning) in new[] {
+			(new[] { game.HugeAsteroid }, 3, false), (new[] { game.LargeAsteroid }, 2, false),
+			(new[] { small }, 1, true), (new[] { small, small }, 2, false) }) {
+			foreach (GameObject rock in GameObject.FindGameObjectsWithTag ("Asteroid")) {
+				Object.Destroy (rock);
+			}
+			foreach (GameObject rock in left) {
+				Launch.Place (rock, 40, 40);
+			}
+			Launch.Type ("frames 1");
+			Launch.Clear ();
+			string seen = Launch.Type ("frames 2", "show");
+			Assert.Equal (weight, PauseControlScript.NumberOfAsteroids);
+			Assert.Equal (warning, seen.Contains ("WarningImage"));
 		}
-		Launch.Place (game.HugeAsteroid, 40, 40);
-		Launch.Type ("frames 1");
-		Launch.Clear ();
-		Launch.Type ("frames 2");
-		Assert.Equal (3, PauseControlScript.NumberOfAsteroids);
-		Object.Destroy (GameObject.FindGameObjectWithTag ("Asteroid"));
-		Launch.Place (game.LargeAsteroid, 40, 40);
-		Launch.Type ("frames 1");
-		Launch.Clear ();
-		Launch.Type ("frames 2");
-		Assert.Equal (2, PauseControlScript.NumberOfAsteroids);
-		Assert.DoesNotContain ("WarningImage", Launch.Type ("show"));
-
-		Object.Destroy (GameObject.FindGameObjectWithTag ("Asteroid"));
-		Launch.Place (small, 40, 40);
-		Launch.Type ("frames 1");
-		Launch.Clear ();
-		Launch.Type ("frames 2");
-		Assert.Contains ("WarningImage", Launch.Type ("show"));
-
-		Launch.Place (small, 40, 40);
-		Launch.Type ("frames 1");
-		Launch.Clear ();
-		Launch.Type ("frames 2");
-		Assert.DoesNotContain ("WarningImage", Launch.Type ("show"));
 	}
 }
