@@ -346,12 +346,13 @@ namespace UnityEngine {
 					colliders.AddRange (g.components.OfType<Collider> ().Where (c => c.enabled));
 				}
 			}
+			List<bool> bodied = colliders.ConvertAll (c => Body (c) != null);
 			HashSet<long> touching = new HashSet<long> ();
 			for (int i = 0; i < colliders.Count; i++) {
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider a = colliders [i], b = colliders [j];
 					long key = Pair (a.id, b.id);
-					if (Related (a.transform, b.transform) || (Body (a) == null && Body (b) == null)
+					if (Related (a.transform, b.transform) || (!bodied [i] && !bodied [j])
 						|| Physics.ignoredPairs.Contains (key) || Physics.ignoredLayers.Contains (Pair (a.gameObject.layer, b.gameObject.layer))
 						|| !a.bounds.Intersects (b.bounds)) {
 						continue;

@@ -86,9 +86,6 @@ namespace UnityEngine {
 		public int layer;
 		public Transform transform;
 
-		public GameObject () : this ("New Game Object") {
-		}
-
 		public GameObject (string name) : this (name, true) {
 		}
 
@@ -100,10 +97,6 @@ namespace UnityEngine {
 			if (register) {
 				Engine.Register (this);
 			}
-		}
-
-		public GameObject gameObject {
-			get { return this; }
 		}
 
 		public bool activeInHierarchy {
