@@ -37,6 +37,16 @@ public class SignInTests {
 	}
 
 	[Fact]
+	public void TheGameSceneOpenedDirectlyForASignedInPlayerGoesOnToPlay () {
+		Launch.Open ("ReleaseSceneNew", Launch.Prefs ("Language", 1, "dataEntered", 1, "LogIntoPlay", 1));
+		string seen = Launch.Type ("frames 200", "click PlayButton", "frames 2", "show");
+
+		Assert.Contains ("NullReferenceException", seen);
+		Assert.Contains ("GameState: ShowingResume", seen);
+		Assert.Contains ("Asteroid: 5", seen);
+	}
+
+	[Fact]
 	public void NoSkipsSignInAndRoutesByLanguageAndDataEntered () {
 		foreach ((int language, int dataEntered, string next) in new[] {
 			(1, 0, "TutorialScene"), (2, 0, "TutorialSceneSpanish"), (1, 1, "ReleaseSceneNew"), (2, 1, "ReleaseSceneSpanish") }) {

@@ -419,7 +419,11 @@ namespace UnityEngine {
 			List<Action> answers = new List<Action> (later);
 			later.Clear ();
 			foreach (Action answer in answers) {
-				answer ();
+				try {
+					answer ();
+				} catch (Exception e) {
+					Report (e, "a service's answer");
+				}
 			}
 			Starts ();
 			Each ("FixedUpdate");
