@@ -78,6 +78,10 @@ namespace GoogleMobileAds.Api {
 			return loaded;
 		}
 
+		public void Destroy () {
+			loaded = false;
+		}
+
 		public void Show () {
 			if (loaded) {
 				loaded = false;

@@ -20,7 +20,8 @@ public class ScreenTests {
 
 	[Fact]
 	public void TheTouchReadoutsGiveTheOffsetFromThePlayButtonAndWhetherItIsHit () {
-		Launch.Game ();
+		Launch.Open ("ReleaseSceneNew");
+		Assert.DoesNotContain ("(in TestText.Update)", Launch.Type ("frames 2"));
 		foreach ((string touch, string offset, string hit) in new[] {
 			("touch 480 270", "TestText: (0.0, 0.0, 0.0)", "TestText2: HIT!: 0"),
 			("touch 480 297", "TestText: (0.0, 0.5, 0.0)", "TestText2: no hit: 0.5"),

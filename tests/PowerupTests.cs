@@ -102,6 +102,9 @@ public class PowerupTests {
 		Assert.True (ship.Alive);
 		Assert.Equal (0, Launch.Count ("Shield"));
 		Launch.Clear ();
+		// The next shield comes more than 30 s after this one's start.
+		Launch.Type ("frames 1900");
+		Launch.NoDrops (game);
 		Launch.Place (small, 0, 0);
 		Launch.Type ("frames 2");
 		Assert.False (ship.Alive);

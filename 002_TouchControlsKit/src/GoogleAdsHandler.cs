@@ -84,9 +84,9 @@ public class GoogleAdsHandler: MonoBehaviour {
     {
         if ((Time.realtimeSinceStartup - this.timeCalled) > 55.0f)
         {
-            this.timeCalled = Time.realtimeSinceStartup;
             if (this.interstitial.IsLoaded())
             {
+                this.timeCalled = Time.realtimeSinceStartup;
                 this.interstitial.Show();
                 Invoke("NewInterstitial", 15.0f);
             }
@@ -99,6 +99,7 @@ public class GoogleAdsHandler: MonoBehaviour {
 
     void NewInterstitial()
     {
+        this.interstitial.Destroy();
         RequestInterstitial();
     }
 

@@ -98,7 +98,7 @@ public class PauseControlScript : MonoBehaviour {
 
   public void Resume() 
   {
-    if (!loaded) 
+    if (!loaded && player != null) 
     {
       player.GetComponent<Rigidbody>().WakeUp();
       player.GetComponent<Rigidbody>().velocity = savedPlayerVelocity;

@@ -55,6 +55,7 @@ public class PlayServicesHandler : MonoBehaviour
             mAuthenticating = false;
             if (success)
             {
+                authenticated = true;
                 Debug.Log("Login successful!");
 
 

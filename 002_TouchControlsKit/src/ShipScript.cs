@@ -266,6 +266,7 @@ public class ShipScript : WrappingObjectScript {
                 GameObject tempShield = GameObject.FindGameObjectWithTag("Shield");
                 Destroy(tempShield);
                 shieldEnabled = false;
+                shieldTimerStarted = false;
             } else {
                 Instantiate(Explosion, transform.position, transform.rotation);
                 KillPlayer();

@@ -25,7 +25,7 @@ public class ShipScriptButtons : WrappingObjectScript
 	private float sqrMaxVelocity;
 	private Vector3 dir = Vector3.zero;
 	private float desiredAngle;
-	private float startTime, restSeconds, restSecondsFlicker,endOfLife;
+	private float startTime, multiShotStartTime, shieldStartTime, restSeconds, restSecondsFlicker,endOfLife;
 	private int roundedRestSeconds;
 	public float lifeTime = 1f;
 	public bool ThrustHit = false;
@@ -264,6 +264,7 @@ public class ShipScriptButtons : WrappingObjectScript
 			GameObject tempShield = GameObject.FindGameObjectWithTag("Shield");
 			Destroy(tempShield);
 			shieldEnabled = false;
+			shieldTimerStarted = false;
 		} else {
 			Instantiate(Explosion,transform.position,transform.rotation);
 			KillPlayer();
@@ -305,11 +306,11 @@ public class ShipScriptButtons : WrappingObjectScript
 }
 	void MultiShotCountdown() {
 		if (!multiShotTimerStarted) {
-			startTime = 0;
+			multiShotStartTime = 0;
 			multiShotTimerStarted = true;
-			startTime = Time.time;
+			multiShotStartTime = Time.time;
 		}
-		differenceInTime = Time.time - startTime;
+		differenceInTime = Time.time - multiShotStartTime;
 		if (differenceInTime > (lifeTime * 10f)) {
 			multiShotEnabled = false;
 			multiShotTimerStarted = false;
@@ -331,11 +332,11 @@ public class ShipScriptButtons : WrappingObjectScript
 	void ShieldCountdown()
 	{
 		if (!shieldTimerStarted) {
-			startTime = 0;
+			shieldStartTime = 0;
 			shieldTimerStarted = true;
-			startTime = Time.time;
+			shieldStartTime = Time.time;
 		}
-		differenceInTime = Time.time - startTime;
+		differenceInTime = Time.time - shieldStartTime;
 		if (differenceInTime > (lifeTime * 30f)) {
 			shieldEnabled = false;
 			shieldTimerStarted = false;

@@ -38,6 +38,8 @@ public class ShipScriptJoystick : WrappingObjectScript {
 	private float sqrMaxVelocity;
 	private float desiredAngle;
 	private float startTime;
+	private float multiShotStartTime;
+	private float shieldStartTime;
 	private float restSeconds;
 	private float restSecondsFlicker;
 	private int roundedRestSeconds;
@@ -268,6 +270,7 @@ public class ShipScriptJoystick : WrappingObjectScript {
 				GameObject shieldGO = GameObject.FindGameObjectWithTag ("Shield");
 				Destroy (shieldGO);
 				shieldEnabled = false;
+				shieldTimerStarted = false;
 			} else {
 				Instantiate (Explosion, transform.position, transform.rotation);
 				KillPlayer ();
@@ -322,12 +325,12 @@ public class ShipScriptJoystick : WrappingObjectScript {
 
 	void MultiShotCountdown() {
 		if (multiShotTimerStarted == false) {
-			startTime = 0;
+			multiShotStartTime = 0;
 			multiShotTimerStarted = true;
-			startTime = Time.time;
+			multiShotStartTime = Time.time;
 		}
 
-		differenceInTime = Time.time - startTime;
+		differenceInTime = Time.time - multiShotStartTime;
 		if (differenceInTime > lifeTime * 10) {
 			multiShotEnabled = false;
 			multiShotTimerStarted = false;
@@ -351,12 +354,12 @@ public class ShipScriptJoystick : WrappingObjectScript {
 
 	void ShieldCountdown() {
 		if (shieldTimerStarted == false) {
-			startTime = 0;
+			shieldStartTime = 0;
 			shieldTimerStarted = true;
-			startTime = Time.time;
+			shieldStartTime = Time.time;
 		}
 
-		differenceInTime = Time.time - startTime;
+		differenceInTime = Time.time - shieldStartTime;
 		if (differenceInTime > lifeTime * 30) {
 			shieldEnabled = false;
 			shieldTimerStarted = false;

@@ -40,6 +40,8 @@ public class ShipScriptTilt : WrappingObjectScript {
 	private Vector2 lookAngle = Vector2.zero;
 	private float desiredAngle;
 	private float startTime;
+	private float multiShotStartTime;
+	private float shieldStartTime;
 	private float restSeconds;
 	private float restSecondsFlicker;
 	private int roundedRestSeconds;
@@ -239,6 +241,7 @@ public class ShipScriptTilt : WrappingObjectScript {
 				GameObject shieldGO = GameObject.FindGameObjectWithTag ("Shield");
 				Destroy (shieldGO);
 				shieldEnabled = false;
+				shieldTimerStarted = false;
 			} else {
 				Instantiate (Explosion, transform.position, transform.rotation);
 				KillPlayer ();
@@ -281,12 +284,12 @@ public class ShipScriptTilt : WrappingObjectScript {
 
 	void MultiShotCountdown() {
 		if (multiShotTimerStarted == false) {
-			startTime = 0;
+			multiShotStartTime = 0;
 			multiShotTimerStarted = true;
-			startTime = Time.time;
+			multiShotStartTime = Time.time;
 		}
 
-		differenceInTime = Time.time - startTime;
+		differenceInTime = Time.time - multiShotStartTime;
 		if (differenceInTime > lifeTime * 10) {
 			multiShotEnabled = false;
 			multiShotTimerStarted = false;
@@ -310,12 +313,12 @@ public class ShipScriptTilt : WrappingObjectScript {
 
 	void ShieldCountdown() {
 		if (shieldTimerStarted == false) {
-			startTime = 0;
+			shieldStartTime = 0;
 			shieldTimerStarted = true;
-			startTime = Time.time;
+			shieldStartTime = Time.time;
 		}
 
-		differenceInTime = Time.time - startTime;
+		differenceInTime = Time.time - shieldStartTime;
 		if (differenceInTime > lifeTime * 30) {
 			shieldEnabled = false;
 			shieldTimerStarted = false;

@@ -16,8 +16,9 @@ public class TestText : MonoBehaviour
 		{
 				GameObject myTwoButton = GameObject.FindGameObjectWithTag ("Play Button");
 
-				// Needs at least one touch; GetTouch(0) throws when there is none.
-				touchPos = Camera.main.ScreenToWorldPoint (new Vector3 (Input.GetTouch (0).position.x, Input.GetTouch (0).position.y, 0));
+				// Read only while a finger is down; without one the last touch (or zero) is used.
+				if (Input.touchCount > 0)
+						touchPos = Camera.main.ScreenToWorldPoint (new Vector3 (Input.GetTouch (0).position.x, Input.GetTouch (0).position.y, 0));
 
 
 
