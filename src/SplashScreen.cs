@@ -13,17 +13,11 @@ public partial class SplashScreen : MonoBehaviour
 
 	private bool fadeOut;
 
-	public SplashScreen()
-	{
-	}
-
 	public virtual IEnumerator Start()
 	{
 		Color color = splashPlane.GetComponent<Renderer>().material.color;
-		float num;
-		color.a = num = 0;
-		Color color2;
-		splashPlane.GetComponent<Renderer>().material.color = color2 = color;
+		color.a = 0;
+		splashPlane.GetComponent<Renderer>().material.color = color;
 		yield return new WaitForSeconds(1f);
 		fadeIn = true;
 		yield return new WaitForSeconds(2f);
@@ -33,25 +27,18 @@ public partial class SplashScreen : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (fadeIn == flag)
+		if (fadeIn)
 		{
-			float a = splashPlane.GetComponent<Renderer>().material.color.a;
 			Color color = splashPlane.GetComponent<Renderer>().material.color;
-			float num;
-			color.a = num = a + 0.01f;
-			Color color2;
-			splashPlane.GetComponent<Renderer>().material.color = color2 = color;
+			color.a += 0.01f;
+			splashPlane.GetComponent<Renderer>().material.color = color;
 		}
-		else if (fadeOut == flag)
+		else if (fadeOut)
 		{
-			float a2 = splashPlane.GetComponent<Renderer>().material.color.a;
-			Color color3 = splashPlane.GetComponent<Renderer>().material.color;
-			float num2;
-			color3.a = num2 = a2 - 0.01f;
-			Color color4;
-			splashPlane.GetComponent<Renderer>().material.color = color4 = color3;
-			if (!(splashPlane.GetComponent<Renderer>().material.color.a > 0))
+			Color color = splashPlane.GetComponent<Renderer>().material.color;
+			color.a -= 0.01f;
+			splashPlane.GetComponent<Renderer>().material.color = color;
+			if (splashPlane.GetComponent<Renderer>().material.color.a <= 0)
 			{
 				if (PlayerPrefs.GetInt("dataEntered") == 1)
 				{
@@ -63,9 +50,5 @@ public partial class SplashScreen : MonoBehaviour
 				}
 			}
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }
