@@ -89,7 +89,7 @@ public class PlayServicesHandler : MonoBehaviour
                 StartCoroutine("ConfirmLogin");
                 LoggedIn = true;
 
-                string authCode = GooglePlayGames.PlayGamesPlatform.Instance.GetToken();
+                string authCode = PlayGamesPlatform.Instance.GetToken();
                 Debug.Log(string.IsNullOrEmpty(authCode) ? "No auth token received." : "Auth token received.");
                 //test if first login since installing
                 if (PlayerPrefs.GetInt("LoggedInBefore") != 1)
@@ -149,7 +149,7 @@ public class PlayServicesHandler : MonoBehaviour
         if (Social.localUser.authenticated)
         {
 
-            Social.ReportScore(((long)ScoreToPost), leaderboard, (bool success) =>
+            Social.ReportScore(ScoreToPost, leaderboard, (bool success) =>
             {
                 if (success)
                 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 public class ShipScript : WrappingObjectScript {
     private const float fireInterval = 0.3f;
-    private UnityEngine.GameObject joystickGO;
+    private GameObject joystickGO;
     private Component joystick;
     private Rigidbody rigidBody;
     private float nextShotTime;
@@ -71,15 +71,13 @@ public class ShipScript : WrappingObjectScript {
         if (Enabled == true) {
             UpdateBounds();
             dir = buttonScript.JoystickPos;
-            if (dir.sqrMagnitude > 0.2f * 2.75f)
+            if (dir.sqrMagnitude > 0.55f)
             {
                 ThrustHit = true;
             } else {
                 ThrustHit = false;
             }
-            float deltaX = dir.x;
-            float deltaY = dir.y;
-            float rad = Mathf.Atan2(deltaY, deltaX); // In radians
+            float rad = Mathf.Atan2(dir.y, dir.x); // In radians
             float deg = rad * 180 / Mathf.PI;
             if (deg < 0) deg = 360f + deg;
             desiredAngle = deg;
@@ -104,11 +102,7 @@ public class ShipScript : WrappingObjectScript {
                             vgo = go.transform.TransformPoint(vgo);
                             GameObject newBullet = Instantiate(Shot, vgo, go.transform.rotation) as GameObject;
                             Physics.IgnoreCollision(newBullet.GetComponent<Collider>(), go.GetComponent<Collider>());
-                            if (lastShotFiredTime == 0) {
-                                lastShotFiredTime = Time.time;
-                            } else {
-                                lastShotFiredTime = Time.time;
-                            }
+                            lastShotFiredTime = Time.time;
                         }
                     }
                     if (multiShotEnabled && Time.time > nextShotTime) {

@@ -148,9 +148,7 @@ public class ShipScriptButtons : WrappingObjectScript
 			UpdateBounds ();
 			lookAngle.x = dir.x;
 			lookAngle.y = dir.y;
-			float deltaX = lookAngle.x;
-			float deltaY = lookAngle.y;
-			float rad = Mathf.Atan2 (deltaY, deltaX); // In radians
+			float rad = Mathf.Atan2 (lookAngle.y, lookAngle.x); // In radians
 			float deg = rad * 180 / Mathf.PI;
 			if (deg < 0)
 				deg = 360f + deg;

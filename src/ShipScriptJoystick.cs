@@ -3,10 +3,10 @@ using UnityEngine.UI;
 
 public class ShipScriptJoystick : WrappingObjectScript {
 
-	public UnityEngine.Object Shot;
-	public UnityEngine.Object Laser;
-	public UnityEngine.Object Shield;
-	public UnityEngine.GameObject Explosion;
+	public Object Shot;
+	public Object Laser;
+	public Object Shield;
+	public GameObject Explosion;
 	public float invulnerableTime;
 	public ParticleSystem Thruster;
 
@@ -131,7 +131,7 @@ public class ShipScriptJoystick : WrappingObjectScript {
 						if (go) {
 							Vector3 gunOffset = new Vector3 (-0.05f, 0, 0);
 							Vector3 gunOffset2 = new Vector3 (-0.3f, 0, 0);
-							Vector3 gunOffset3 = new Vector3 (fireInterval, 0, 0);
+							Vector3 gunOffset3 = new Vector3 (0.3f, 0, 0);
 							gunOffset = go.transform.TransformPoint (gunOffset);
 							gunOffset2 = go.transform.TransformPoint (gunOffset2);
 							gunOffset3 = go.transform.TransformPoint (gunOffset3);
@@ -168,7 +168,7 @@ public class ShipScriptJoystick : WrappingObjectScript {
 						if (go) {
 							Vector3 gunOffset = new Vector3 (-0.05f, 0, 0);
 							Vector3 gunOffset2 = new Vector3 (-0.3f, 0, 0);
-							Vector3 gunOffset3 = new Vector3 (fireInterval, 0, 0);
+							Vector3 gunOffset3 = new Vector3 (0.3f, 0, 0);
 							gunOffset = go.transform.TransformPoint (gunOffset);
 							gunOffset2 = go.transform.TransformPoint (gunOffset2);
 							gunOffset3 = go.transform.TransformPoint (gunOffset3);

@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class ShipScriptTilt : WrappingObjectScript {
 
-	public UnityEngine.Object Shot;
-	public UnityEngine.Object Laser;
-	public UnityEngine.Object Shield;
-	public UnityEngine.GameObject Explosion;
+	public Object Shot;
+	public Object Laser;
+	public Object Shield;
+	public GameObject Explosion;
 	public float invulnerableTime;
 	public ParticleSystem Thruster;
 
@@ -82,7 +82,7 @@ public class ShipScriptTilt : WrappingObjectScript {
 				if (go) {
 					Vector3 gunOffset = new Vector3 (-0.05f, 0, 0);
 					Vector3 gunOffset2 = new Vector3 (-0.3f, 0, 0);
-					Vector3 gunOffset3 = new Vector3 (fireInterval, 0, 0);
+					Vector3 gunOffset3 = new Vector3 (0.3f, 0, 0);
 					gunOffset = go.transform.TransformPoint (gunOffset);
 					gunOffset2 = go.transform.TransformPoint (gunOffset2);
 					gunOffset3 = go.transform.TransformPoint (gunOffset3);
@@ -116,7 +116,7 @@ public class ShipScriptTilt : WrappingObjectScript {
 				if (go) {
 					Vector3 gunOffset = new Vector3 (-0.05f, 0, 0);
 					Vector3 gunOffset2 = new Vector3 (-0.3f, 0, 0);
-					Vector3 gunOffset3 = new Vector3 (fireInterval, 0, 0);
+					Vector3 gunOffset3 = new Vector3 (0.3f, 0, 0);
 					gunOffset = go.transform.TransformPoint (gunOffset);
 					gunOffset2 = go.transform.TransformPoint (gunOffset2);
 					gunOffset3 = go.transform.TransformPoint (gunOffset3);

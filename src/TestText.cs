@@ -14,7 +14,7 @@ public class TestText : MonoBehaviour
 		// Update is called once per frame
 		void Update ()
 		{
-				GameObject myTwoButton = GameObject.FindGameObjectWithTag ("Play Button");
+				GameObject playButton = GameObject.FindGameObjectWithTag ("Play Button");
 
 				// Read only while a finger is down; without one the last touch (or zero) is used.
 				if (Input.touchCount > 0)
@@ -23,7 +23,7 @@ public class TestText : MonoBehaviour
 
 
 				// Touch offset from the play button in world units, z forced to 0.
-				GetComponent<GUIText> ().text = new Vector3 (touchPos.x - myTwoButton.transform.position.x, touchPos.y - myTwoButton.transform.position.y, 0) + "";
+				GetComponent<GUIText> ().text = new Vector3 (touchPos.x - playButton.transform.position.x, touchPos.y - playButton.transform.position.y, 0) + "";
 
 		}
 }
